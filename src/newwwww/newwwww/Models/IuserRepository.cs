@@ -1,0 +1,7 @@
+namespace newwwww.Models
+{
+    public interface IuserRepository
+    {
+        void Add(CustomerContact cust);
+    }
+}
