@@ -1,0 +1,6 @@
+namespace newwwww.Models
+{
+    public class AdminRecord
+    {
+    }
+}

@@ -1,0 +1,36 @@
+#!/usr/bin/env bash
+# Builds the site, starts it on 127.0.0.1:$PORT (8090 unless set), drives each job over HTTP, stops it.
+cd "$(dirname "$0")" || exit 1
+dotnet build src/newwwww/newwwww/newwwww.csproj -nologo -v q || exit 1
+export PORT=${PORT:-8090}
+B=http://127.0.0.1:$PORT
+app=src/newwwww/newwwww
+log=$(mktemp) jar=$(mktemp) body=$(mktemp)
+passed=0 failed=0
+
+start() {
+    ./start.sh >> "$log" 2>&1 &
+    site=$!
+    for i in $(seq 120); do curl -sf -o /dev/null $B/ && return; sleep 1; done
+    echo "the site did not start:"; cat "$log"
+}
+stop() { kill $site; wait $site; }
+req() { curl -s -b "$jar" -c "$jar" -o "$body" -w '%{http_code} %{redirect_url}' "$@"; }
+is() { [ "$1" = "$2" ] || { echo "  got '$1', want '$2'"; bad=1; }; }
+has() { grep -q "$1" "$body" || { echo "  no '$1' in: $(head -c 300 "$body")"; bad=1; }; }
+run() {
+    bad= ; : > "$jar"
+    "$2"
+    if [ -z "$bad" ]; then passed=$((passed + 1)); echo "ok - $1"; else failed=$((failed + 1)); echo "FAIL - $1"; fi
+}
+
+index() {
+    is "$(req $B/)" "200 "
+    has "<h1>Index</h1>"
+}
+
+start
+run "the kernel builds HomeController: / answers with Index" index
+stop
+echo "$passed passed, $failed failed"
+[ $failed = 0 ]
