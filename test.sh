@@ -29,8 +29,19 @@ index() {
     has "<h1>Index</h1>"
 }
 
+pages() {
+    for p in Index2 Cart About Specials Category Category{1..8} Details Bloggg Blog1 D{1..6} \
+        Bloggg2 Bloggg3 Bloggg10 Bloggg11 Insert Gneck Rabta Rabta1 Dmdearngs; do
+        is "$(req $B/Home/$p)" "200 "
+        has "<h1>$p</h1>"
+    done
+    is "$(req $B/Admin/Index1)" "200 "
+    has "Welcome to the Online Jewelary Shop"
+}
+
 start
 run "the kernel builds HomeController: / answers with Index" index
+run "every page opens with its heading" pages
 stop
 echo "$passed passed, $failed failed"
 [ $failed = 0 ]
