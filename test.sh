@@ -31,7 +31,7 @@ index() {
 
 pages() {
     for p in Index2 Cart About Specials Category Category{1..8} Details Bloggg Blog1 D{1..6} \
-        Bloggg2 Bloggg3 Bloggg10 Bloggg11 Insert Gneck Rabta Rabta1 Dmdearngs; do
+        Bloggg2 Bloggg3 Bloggg10 Bloggg11 Insert Gneck Rabta Rabta1 Dmdearngs Register Myaccount; do
         is "$(req $B/Home/$p)" "200 "
         has "<h1>$p</h1>"
     done
@@ -39,9 +39,38 @@ pages() {
     has "Welcome to the Online Jewelary Shop"
 }
 
+email() { echo "$1$RANDOM$RANDOM@shop.example"; }
+register() { req -d "Name=$1&Email=$2&Phone=0123456&Company=Gems&PassWord=$3&Address=1 Road" $B/Home/Add; }
+login() { req -d "email=$1&pwd=$2" $B/Home/logIn; }
+
+customer() {
+    local email=$(email ann)
+    is "$(register Ann $email secret1)" "302 $B/"
+    stop; start
+    is "$(login $email secret1)" "302 $B/Home/Index2"
+    req $B/Home/Index2 > /dev/null
+    has "Welcome Ann"
+}
+
+refused() {
+    local email=$(email nameless)
+    is "$(register "" $email secret1)" "302 $B/Home/register"
+    is "$(login $email secret1)" "302 $B/Home/Myaccount"
+}
+
+logins() {
+    local email=$(email bea)
+    register Bea $email secret1 > /dev/null
+    is "$(login $email wrong1)" "302 $B/Home/Myaccount"
+    is "$(login admin@shop.example ADMIN_PASSWORD_PLACEHOLDER)" "302 $B/Admin/Index1"
+}
+
 start
 run "the kernel builds HomeController: / answers with Index" index
 run "every page opens with its heading" pages
+run "a customer registers, and logs in after a restart" customer
+run "a registration without a name is refused" refused
+run "a wrong password goes back to Myaccount; the administrator's pair to Admin/Index1" logins
 stop
 echo "$passed passed, $failed failed"
 [ $failed = 0 ]
