@@ -65,12 +65,47 @@ logins() {
     is "$(login admin@shop.example ADMIN_PASSWORD_PLACEHOLDER)" "302 $B/Admin/Index1"
 }
 
+admin() { login admin@shop.example ADMIN_PASSWORD_PLACEHOLDER > /dev/null; }
+idof() { sqlite3 $app/App_Data/Database1.sqlite "SELECT Id FROM CustomerContact WHERE Email = '$1'"; }
+
+guard() {
+    local email=$(email cy)
+    register Cy $email secret1 > /dev/null
+    for p in Index update delete "update1?email=$email&pwd=changed1" "delete1?id=$(idof $email)"; do
+        is "$(req "$B/Admin/$p")" "302 $B/Home/myaccount"
+    done
+    is "$(login $email secret1)" "302 $B/Home/Index2"
+    admin
+    for p in Index update delete; do is "$(req $B/Admin/$p)" "200 "; done
+}
+
+update() {
+    local email=$(email di)
+    register Di $email secret1 > /dev/null
+    admin
+    is "$(req -d "name=Di&email=$email&phone=1&pwd=changed1&company=C&address=A" $B/Admin/update1)" "200 "
+    has "<h1>update1</h1>"
+    is "$(login $email changed1)" "302 $B/Home/Index2"
+    is "$(login $email secret1)" "302 $B/Home/Myaccount"
+}
+
+delete() {
+    local email=$(email ed)
+    register Ed $email secret1 > /dev/null
+    admin
+    is "$(req -d "id=$(idof $email)" $B/Admin/delete1)" "302 $B/Admin/Index1"
+    is "$(login $email secret1)" "302 $B/Home/Myaccount"
+}
+
 start
 run "the kernel builds HomeController: / answers with Index" index
 run "every page opens with its heading" pages
 run "a customer registers, and logs in after a restart" customer
 run "a registration without a name is refused" refused
 run "a wrong password goes back to Myaccount; the administrator's pair to Admin/Index1" logins
+run "only the administrator opens the admin pages, updates or deletes" guard
+run "the administrator changes a customer's password" update
+run "the administrator deletes a customer" delete
 stop
 echo "$passed passed, $failed failed"
 [ $failed = 0 ]

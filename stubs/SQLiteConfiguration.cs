@@ -1,5 +1,5 @@
-// Stand-in for SQL Server and its EF provider, which can't be had here: EF stores the data in SQLite
-// through System.Data.SQLite.EF6, bridged to System.Data.SQLite 2.0.4 where the two differ.
+// Stand-in for SQL Server and its EF provider, which can't be had here: SQLite through
+// System.Data.SQLite.EF6, bridged to System.Data.SQLite 2.0.4.
 using System.Data.Common;
 using System.Data.Entity;
 using System.Data.Entity.Core.Common;
@@ -31,7 +31,7 @@ namespace Stubs
             return provider.GetProviderManifestToken(connection);
         }
 
-        // The provider's manifest with default options: its constructor calls a ParseConnectionString that 2.0.4 lacks.
+        // The provider's manifest, built without the ParseConnectionString that 2.0.4 lacks.
         protected override DbProviderManifest GetDbProviderManifest(string manifestToken)
         {
             var type = provider.GetType().Assembly.GetType("System.Data.SQLite.EF6.SQLiteProviderManifest");
@@ -42,7 +42,7 @@ namespace Stubs
             return (DbProviderManifest)manifest;
         }
 
-        // The provider's SQL calls last_rows_affected(), which plain SQLite lacks; changes() gives the same.
+        // Plain SQLite lacks the provider's last_rows_affected(); changes() gives the same.
         protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest providerManifest, DbCommandTree commandTree)
         {
             var command = provider.CreateCommandDefinition(providerManifest, commandTree).CreateCommand();

@@ -1,5 +1,5 @@
-// Stand-in for WebActivatorEx, which is not served here: before the application starts, it runs the
-// methods that the referenced assemblies name in its attributes, the shutdown ones when the domain unloads.
+// Stand-in for WebActivatorEx, which is not served here: runs the methods its attributes name
+// before the application starts, and the shutdown ones when its domain unloads.
 using System;
 using System.Reflection;
 using System.Web.Compilation;
