@@ -17,7 +17,7 @@ start() {
 stop() { kill $site; wait $site; }
 req() { curl -s -b "$jar" -c "$jar" -o "$body" -w '%{http_code} %{redirect_url}' "$@"; }
 is() { [ "$1" = "$2" ] || { echo "  got '$1', want '$2'"; bad=1; }; }
-has() { grep -q "$1" "$body" || { echo "  no '$1' in: $(head -c 300 "$body")"; bad=1; }; }
+has() { grep -q "$1" "$body" || { echo "  no '$1'"; bad=1; }; }
 run() {
     bad= ; : > "$jar"
     "$2"
@@ -52,16 +52,12 @@ customer() {
     has "Welcome Ann"
 }
 
-refused() {
-    local email=$(email nameless)
-    is "$(register "" $email secret1)" "302 $B/Home/register"
-    is "$(login $email secret1)" "302 $B/Home/Myaccount"
-}
-
 logins() {
     local email=$(email bea)
     register Bea $email secret1 > /dev/null
     is "$(login $email wrong1)" "302 $B/Home/Myaccount"
+    is "$(register "" x$email secret1)" "302 $B/Home/register"
+    is "$(login x$email secret1)" "302 $B/Home/Myaccount"
     is "$(login admin@shop.example ADMIN_PASSWORD_PLACEHOLDER)" "302 $B/Admin/Index1"
 }
 
@@ -101,8 +97,7 @@ start
 run "the kernel builds HomeController: / answers with Index" index
 run "every page opens with its heading" pages
 run "a customer registers, and logs in after a restart" customer
-run "a registration without a name is refused" refused
-run "a wrong password goes back to Myaccount; the administrator's pair to Admin/Index1" logins
+run "a wrong password and a nameless registration go back; the administrator's pair opens Admin/Index1" logins
 run "only the administrator opens the admin pages, updates or deletes" guard
 run "the administrator changes a customer's password" update
 run "the administrator deletes a customer" delete

@@ -1,7 +1,7 @@
 // Stand-in for Ninject.Web.Common and Ninject.MVC5, which are not served here: the bootstrapper keeps
 // the kernel and has MVC build controllers through it; NinjectHttpModule starts the module bound in it.
 using System;
-using System.Collections.Generic;
+using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 
@@ -19,7 +19,7 @@ namespace Ninject.Web.Common
         public void Initialize(Func<IKernel> createKernelCallback)
         {
             kernel = createKernelCallback();
-            DependencyResolver.SetResolver(new Mvc.NinjectDependencyResolver(kernel));
+            DependencyResolver.SetResolver(kernel.TryGet, service => new[] { kernel.TryGet(service) }.Where(o => o != null));
         }
 
         public void ShutDown()
@@ -53,29 +53,5 @@ namespace Ninject.Web.Common
         public void Init(HttpApplication application) { }
 
         public void Dispose() { }
-    }
-}
-
-namespace Ninject.Web.Mvc
-{
-    public class NinjectDependencyResolver : IDependencyResolver
-    {
-        readonly IKernel kernel;
-
-        public NinjectDependencyResolver(IKernel kernel)
-        {
-            this.kernel = kernel;
-        }
-
-        public object GetService(Type serviceType)
-        {
-            return kernel.TryGet(serviceType);
-        }
-
-        public IEnumerable<object> GetServices(Type serviceType)
-        {
-            var service = kernel.TryGet(serviceType);
-            return service == null ? new object[0] : new[] { service };
-        }
     }
 }
