@@ -31,7 +31,7 @@ index() {
 
 pages() {
     for p in Index2 Cart About Specials Category Category{1..8} Details Bloggg Blog1 D{1..6} \
-        Bloggg2 Bloggg3 Bloggg10 Bloggg11 Insert Gneck Rabta Rabta1 Dmdearngs Register Myaccount; do
+        Bloggg2 Bloggg3 Bloggg10 Bloggg11 Insert Gneck Rabta Rabta1 Dmdearngs Register Myaccount Contact; do
         is "$(req $B/Home/$p)" "200 "
         has "<h1>$p</h1>"
     done
@@ -93,6 +93,15 @@ delete() {
     is "$(login $email secret1)" "302 $B/Home/Myaccount"
 }
 
+upload() {
+    local dir=$(mktemp -d)
+    echo ring > $dir/ring$$.txt; echo pearl > $dir/pearl$$.txt
+    is "$(req -F files=@$dir/ring$$.txt -F files=@$dir/pearl$$.txt $B/Home/Save)" "200 "
+    has "<h1>Contact</h1>"
+    is "$(cat $app/Files/ring$$.txt $app/Files/pearl$$.txt)" "$(cat $dir/ring$$.txt $dir/pearl$$.txt)"
+    rm -rf $dir $app/Files/*$$.txt
+}
+
 start
 run "the kernel builds HomeController: / answers with Index" index
 run "every page opens with its heading" pages
@@ -101,6 +110,7 @@ run "a wrong password and a nameless registration go back; the administrator's p
 run "only the administrator opens the admin pages, updates or deletes" guard
 run "the administrator changes a customer's password" update
 run "the administrator deletes a customer" delete
+run "two files uploaded from Contact are stored under Files" upload
 stop
 echo "$passed passed, $failed failed"
 [ $failed = 0 ]
