@@ -58,10 +58,10 @@ logins() {
     is "$(login $email wrong1)" "302 $B/Home/Myaccount"
     is "$(register "" x$email secret1)" "302 $B/Home/register"
     is "$(login x$email secret1)" "302 $B/Home/Myaccount"
-    is "$(login admin@shop.example ADMIN_PASSWORD_PLACEHOLDER)" "302 $B/Admin/Index1"
+    is "$(admin)" "302 $B/Admin/Index1"
 }
 
-admin() { login admin@shop.example ADMIN_PASSWORD_PLACEHOLDER > /dev/null; }
+admin() { login admin@shop.example ADMIN_PASSWORD_PLACEHOLDER; }
 idof() { sqlite3 $app/App_Data/Database1.sqlite "SELECT Id FROM CustomerContact WHERE Email = '$1'"; }
 
 guard() {
@@ -71,14 +71,14 @@ guard() {
         is "$(req "$B/Admin/$p")" "302 $B/Home/myaccount"
     done
     is "$(login $email secret1)" "302 $B/Home/Index2"
-    admin
+    admin > /dev/null
     for p in Index update delete; do is "$(req $B/Admin/$p)" "200 "; done
 }
 
 update() {
     local email=$(email di)
     register Di $email secret1 > /dev/null
-    admin
+    admin > /dev/null
     is "$(req -d "name=Di&email=$email&phone=1&pwd=changed1&company=C&address=A" $B/Admin/update1)" "200 "
     has "<h1>update1</h1>"
     is "$(login $email changed1)" "302 $B/Home/Index2"
@@ -88,7 +88,7 @@ update() {
 delete() {
     local email=$(email ed)
     register Ed $email secret1 > /dev/null
-    admin
+    admin > /dev/null
     is "$(req -d "id=$(idof $email)" $B/Admin/delete1)" "302 $B/Admin/Index1"
     is "$(login $email secret1)" "302 $B/Home/Myaccount"
 }
