@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Web;
+using System.Web.Configuration;
 using System.Web.Mvc;
 
 namespace newwwww.Controllers
@@ -93,7 +94,7 @@ namespace newwwww.Controllers
         {
             string email = Request["email"];
             string pwd = Request["pwd"];
-            if (email.Equals("admin@shop.example") && pwd.Equals("ADMIN_PASSWORD_PLACEHOLDER"))
+            if (email.Equals("admin@shop.example") && pwd.Equals(WebConfigurationManager.AppSettings["AdminPassword"]))
             {
                 Session["user"] = "Caltalia Soldalio";
                 return RedirectToAction("Index1", "Admin");
