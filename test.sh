@@ -95,11 +95,11 @@ delete() {
 
 upload() {
     local dir=$(mktemp -d)
-    echo ring > $dir/ring$$.txt; echo pearl > $dir/pearl$$.txt
-    is "$(req -F files=@$dir/ring$$.txt -F files=@$dir/pearl$$.txt $B/Home/Save)" "200 "
+    echo ring > $dir/ring; echo pearl > $dir/pearl
+    is "$(req -F "files=@$dir/ring;filename=a$$.txt" -F "files=@$dir/pearl;filename=a$$.txt" $B/Home/Save)" "200 "
     has "<h1>Contact</h1>"
-    is "$(cat $app/Files/ring$$.txt $app/Files/pearl$$.txt)" "$(cat $dir/ring$$.txt $dir/pearl$$.txt)"
-    rm -rf $dir $app/Files/*$$.txt
+    is "$(cat $app/Files/a$$.txt.* | sort)" "$(cat $dir/pearl $dir/ring)"
+    rm -rf $dir $app/Files/a$$.txt.*
 }
 
 start
@@ -110,7 +110,7 @@ run "a wrong password and a nameless registration go back; the administrator's p
 run "only the administrator opens the admin pages, updates or deletes" guard
 run "the administrator changes a customer's password" update
 run "the administrator deletes a customer" delete
-run "two files uploaded from Contact are stored under Files" upload
+run "two files of one name uploaded from Contact are both stored under Files" upload
 stop
 echo "$passed passed, $failed failed"
 [ $failed = 0 ]

@@ -201,7 +201,7 @@ namespace newwwww.Controllers
             for (int i = 0; i < Request.Files.Count; i++)
             {
                 HttpPostedFileBase file = Request.Files[i]; //Uploaded file
-                file.SaveAs(Server.MapPath("~/Files/" + Path.GetFileName(file.FileName)));
+                file.SaveAs(Server.MapPath("~/Files/" + Path.GetFileName(file.FileName) + "." + Guid.NewGuid()));
             }
             return View("Contact");
         }
