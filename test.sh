@@ -62,13 +62,17 @@ logins() {
 }
 
 admin() { login admin@shop.example ADMIN_PASSWORD_PLACEHOLDER; }
+tok() { req $B/Admin/$1 > /dev/null; sed -n 's/.*Token" .* value="\([^"]*\).*/__RequestVerificationToken=\1/p' "$body"; }
 idof() { sqlite3 $app/App_Data/Database1.sqlite "SELECT Id FROM CustomerContact WHERE Email = '$1'"; }
 
 guard() {
     local email=$(email cy)
     register Cy $email secret1 > /dev/null
-    for p in Index update delete "update1?email=$email&pwd=changed1" "delete1?id=$(idof $email)"; do
-        is "$(req "$B/Admin/$p")" "302 $B/Home/myaccount"
+    admin > /dev/null
+    local t=$(tok update)
+    sed -i /SessionId/d "$jar"
+    for p in Index update delete "update1 -d $t&email=$email&pwd=changed1" "delete1 -d $t&id=$(idof $email)"; do
+        is "$(req $B/Admin/$p)" "302 $B/Home/myaccount"
     done
     is "$(login $email secret1)" "302 $B/Home/Index2"
     admin > /dev/null
@@ -79,8 +83,10 @@ update() {
     local email=$(email di)
     register Di $email secret1 > /dev/null
     admin > /dev/null
-    is "$(req -d "name=Di&email=$email&phone=1&pwd=changed1&company=C&address=A" $B/Admin/update1)" "200 "
+    local form="name=Di&email=$email&phone=1&company=C&address=A"
+    is "$(req -d "$(tok update)&$form&pwd=changed1" $B/Admin/update1)" "200 "
     has "<h1>update1</h1>"
+    req -d "$form&pwd=other11" $B/Admin/update1 > /dev/null
     is "$(login $email changed1)" "302 $B/Home/Index2"
     is "$(login $email secret1)" "302 $B/Home/Myaccount"
 }
@@ -89,7 +95,7 @@ delete() {
     local email=$(email ed)
     register Ed $email secret1 > /dev/null
     admin > /dev/null
-    is "$(req -d "id=$(idof $email)" $B/Admin/delete1)" "302 $B/Admin/Index1"
+    is "$(req -d "$(tok delete)&id=$(idof $email)" $B/Admin/delete1)" "302 $B/Admin/Index1"
     is "$(login $email secret1)" "302 $B/Home/Myaccount"
 }
 
@@ -108,7 +114,7 @@ run "every page opens with its heading" pages
 run "a customer registers, and logs in after a restart" customer
 run "a wrong password and a nameless registration go back; the administrator's pair opens Admin/Index1" logins
 run "only the administrator opens the admin pages, updates or deletes" guard
-run "the administrator changes a customer's password" update
+run "the administrator changes a customer's password, and only with the form's token" update
 run "the administrator deletes a customer" delete
 run "two files of one name uploaded from Contact are both stored under Files" upload
 stop

@@ -35,6 +35,7 @@ namespace newwwww.Controllers
                 return RedirectToAction("myaccount", "Home");
             }
         }
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult delete1(int id)
         {
             if (Session["user"] != null && Session["user"].Equals("Caltalia Soldalio"))
@@ -49,6 +50,7 @@ namespace newwwww.Controllers
                 return RedirectToAction("myaccount", "Home");
             }
         }
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult update1()
         {
             if (Session["user"] != null && Session["user"].Equals("Caltalia Soldalio"))
