@@ -14,9 +14,9 @@ namespace newwwww.Controllers
 
         Database1Entities3 de = new Database1Entities3();
 
-        public HomeController(IuserRepository cust)
+        public HomeController(IuserRepository repository)
         {
-            repo = cust;
+            repo = repository;
         }
         public ActionResult Index()
         {
